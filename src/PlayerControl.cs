@@ -376,7 +376,7 @@ public class PlayerControl : MonoBehaviour {
 				}
 			} else if (hitTag == "Toaster" && !toasting) {
 				if (heldObject != null && heldObject.tag == "Toastable") {
-
+					toasterPosition = hit.transform.root.position;
 					hitColliders = Physics.OverlapSphere(toasterPosition + new Vector3 (0.4f, 0f, 0.03f), 0.1f);
 					if (hitColliders.Length == 0) {
 						eTextObject.SetActive (true);
