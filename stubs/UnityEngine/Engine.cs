@@ -25,7 +25,7 @@ namespace UnityEngine {
 		internal static double now;
 		internal static readonly HashSet<GameObject> doomed = new HashSet<GameObject> ();
 		static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour> ();
-		static List<(MonoBehaviour owner, IEnumerator routine, double due)> waiting = new List<(MonoBehaviour, IEnumerator, double)> ();
+		static readonly List<(MonoBehaviour owner, IEnumerator routine, double due)> waiting = new List<(MonoBehaviour, IEnumerator, double)> ();
 
 		internal static void Resume (MonoBehaviour owner, IEnumerator routine) {
 			if (routine.MoveNext ())
@@ -47,10 +47,9 @@ namespace UnityEngine {
 				if (b.enabled)
 					Call (b, "Update");
 			List<(MonoBehaviour owner, IEnumerator routine, double due)> due = waiting.Where (r => now >= r.due - 1e-6).ToList ();
-			waiting = waiting.Except (due).ToList ();
+			waiting.RemoveAll (due.Contains);
 			foreach (var r in due)
-				if (GameObject.all.Contains (r.owner.gameObject))
-					Resume (r.owner, r.routine);
+				Resume (r.owner, r.routine);
 			foreach (GameObject g in doomed)
 				Remove (g);
 			doomed.Clear ();
