@@ -20,6 +20,8 @@ public class Game {
 		SceneManager.LoadScene (0);
 	}
 
+	static PlayerControl player => Object.FindObjectsOfType<PlayerControl> ().FirstOrDefault ();
+
 	// Plays one typed line, runs the game on 0.2 s, and returns the sounds and the screen.
 	public string Line (string line) {
 		TextWriter console = Console.Out;
@@ -39,14 +41,13 @@ public class Game {
 		string name = string.Join (" ", at < 0 ? words : words.Take (at));
 		float value = at < 0 ? 0 : float.Parse (words [at]);
 		float seconds = at >= 0 && at + 1 < words.Length ? float.Parse (words [at + 1]) : 0;
-		PlayerControl player = Object.FindObjectsOfType<PlayerControl> ().FirstOrDefault ();
 		bool menu = GameObject.Find ("PauseMenu") != null;
 		Dictionary<string, float> axes = new Dictionary<string, float> ();
 		string button = null;
 		if (name == "wait")
 			seconds = value;
 		else if (name.StartsWith ("look ") && player != null)
-			axes = Aim (player, name.Substring (5));
+			axes = Aim (name.Substring (5));
 		else if (menu && name == "resume")
 			player.resumeGame ();
 		else if (menu && name == "exit")
@@ -72,7 +73,7 @@ public class Game {
 	}
 
 	// The mouse movement that turns the view toward the named object.
-	static Dictionary<string, float> Aim (PlayerControl player, string target) {
+	static Dictionary<string, float> Aim (string target) {
 		GameObject thing = GameObject.Find (target);
 		if (thing == null)
 			return new Dictionary<string, float> ();
@@ -96,7 +97,6 @@ public class Game {
 		Camera eye = Camera.main;
 		if (eye != null && Physics.Raycast (eye.transform.position, eye.transform.forward, out RaycastHit hit, 10f))
 			screen.WriteLine ("  crosshair on: " + hit.transform.name);
-		PlayerControl player = Object.FindObjectsOfType<PlayerControl> ().FirstOrDefault ();
 		foreach (Transform held in Children (player?.trayCamera.transform))
 			screen.WriteLine ("  holding: " + held.name + string.Concat (Children (held).Select (t => ", " + t.name)));
 		Dictionary<GameObject, string> now = Object.FindObjectsOfType<Transform> ()
