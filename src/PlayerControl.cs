@@ -445,7 +445,7 @@ public class PlayerControl : MonoBehaviour {
 						ThrowHeldObject ();
 						clickAble = clickCD;
 					}
-				} else if (hitTag == "Toaster" && heldObject != null) {
+				} else if (hitTag == "Toaster" && heldObject != null && !toasting) {
 					emptyToastSlot = false;
 					toasterPosition = hit.transform.root.position;
 					if (!toasting && heldObject.tag == "Toastable") {
@@ -660,6 +660,7 @@ public class PlayerControl : MonoBehaviour {
         if (hitColliders.Length != 0)
         {
             oldCup = hitColliders[0].gameObject;
+            juiceReplaceObject = null;
             if (oldCup.name.Substring(0, 3) == "jui")
             {
                 if (hitJuiceParticle.name.Substring(0, 3) == "App")

@@ -18,6 +18,9 @@ public class DrinkTests : Play {
 		Assert.False (stream.emission.enabled);
 		Assert.Null (Find ("juice_glass"));
 		Near (new Vector3 (-3, 1, -1), Find ("apple_glass(Clone)").position);
+		Transform full = Find ("apple_glass(Clone)");
+		Say ("Interact", "wait 2");
+		Assert.Same (full, Find ("apple_glass(Clone)"));
 	}
 
 	[Fact]
