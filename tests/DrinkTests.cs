@@ -17,8 +17,8 @@ public class DrinkTests : Play {
 		Say ("wait 2");
 		Assert.False (stream.emission.enabled);
 		Assert.Null (Find ("juice_glass"));
-		Near (new Vector3 (-3, 1, -1), Find ("apple_glass(Clone)").position);
 		Transform full = Find ("apple_glass(Clone)");
+		Near (new Vector3 (-3, 1, -1), full.position);
 		Say ("Interact", "wait 2");
 		Assert.Same (full, Find ("apple_glass(Clone)"));
 	}
