@@ -307,10 +307,10 @@ public class PlayerControl : MonoBehaviour {
 
 						/* allow colliders again */
 						heldObject.layer = 0;
-						Rigidbody rb5 = heldObject.GetComponent<Rigidbody> ();
-						rb5.constraints = RigidbodyConstraints.None;
-						Collider[] theColliders5 = heldObject.GetComponents<Collider> ();
-						foreach (Collider b in theColliders5) {
+						Rigidbody rb = heldObject.GetComponent<Rigidbody> ();
+						rb.constraints = RigidbodyConstraints.None;
+						Collider[] theColliders = heldObject.GetComponents<Collider> ();
+						foreach (Collider b in theColliders) {
 							b.enabled = true;
 						}
 						heldObject.transform.GetChild (0).gameObject.layer = 0;
@@ -319,7 +319,7 @@ public class PlayerControl : MonoBehaviour {
 						heldObject.transform.GetChild (2).gameObject.layer = 0;
 						heldObject.transform.GetChild (2).GetChild (0).gameObject.layer = 0;
 
-						rb5.AddForce (Camera.main.transform.forward * 10, ForceMode.Impulse);
+						rb.AddForce (Camera.main.transform.forward * 10, ForceMode.Impulse);
                     
 						heldObject = null;
 						clickAble = clickCD;
@@ -751,21 +751,21 @@ public class PlayerControl : MonoBehaviour {
 
 		/* allow colliders again */
 		heldObject.layer = 0;
-		Rigidbody rb4 = heldObject.GetComponent<Rigidbody> ();
-		if (rb4 == null) {
-			rb4 = heldObject.AddComponent<Rigidbody> ();
+		Rigidbody rb = heldObject.GetComponent<Rigidbody> ();
+		if (rb == null) {
+			rb = heldObject.AddComponent<Rigidbody> ();
 		}
-		rb4.constraints = RigidbodyConstraints.None;
+		rb.constraints = RigidbodyConstraints.None;
 
 		/* Parent Object */
-		Collider[] theColliders30 = heldObject.GetComponents<Collider> ();
-		foreach (Collider b in theColliders30) {
+		Collider[] theColliders = heldObject.GetComponents<Collider> ();
+		foreach (Collider b in theColliders) {
 			b.enabled = true;
 		}
 
 		/* Child Objects */
-		Collider[] theColliders3 = heldObject.GetComponentsInChildren<Collider> ();
-		foreach (Collider b in theColliders3) {
+		Collider[] theColliders2 = heldObject.GetComponentsInChildren<Collider> ();
+		foreach (Collider b in theColliders2) {
 			b.enabled = true;
 		}
 
@@ -773,7 +773,7 @@ public class PlayerControl : MonoBehaviour {
 			heldObject.transform.GetChild (0).gameObject.layer = 0;
 		}
 
-		rb4.AddForce (Camera.main.transform.forward * 10, ForceMode.Impulse);
+		rb.AddForce (Camera.main.transform.forward * 10, ForceMode.Impulse);
 		if (heldObject.tag == "Tub") {
 			FreeChildren (heldObject);
 		}
@@ -787,21 +787,21 @@ public class PlayerControl : MonoBehaviour {
 			child.gameObject.layer = 0;
 			if(child.gameObject != parentObject && child.gameObject.tag != "Untagged" ) {
 				child.parent = null;
-				Rigidbody rb6 = child.GetComponent<Rigidbody> ();
-				if (rb6 == null) {
-					rb6 = child.gameObject.AddComponent<Rigidbody> ();
+				Rigidbody rb = child.GetComponent<Rigidbody> ();
+				if (rb == null) {
+					rb = child.gameObject.AddComponent<Rigidbody> ();
 				}
-				rb6.constraints = RigidbodyConstraints.None;
+				rb.constraints = RigidbodyConstraints.None;
 
 				/* Parent Object */
-				Collider[] theColliders30 = child.GetComponents<Collider> ();
-				foreach (Collider b in theColliders30) {
+				Collider[] theColliders = child.GetComponents<Collider> ();
+				foreach (Collider b in theColliders) {
 					b.enabled = true;
 				}
 
 				/* Child Objects */
-				Collider[] theColliders3 = child.GetComponentsInChildren<Collider> ();
-				foreach (Collider b in theColliders3) {
+				Collider[] theColliders2 = child.GetComponentsInChildren<Collider> ();
+				foreach (Collider b in theColliders2) {
 					b.enabled = true;
 				}
 
