@@ -572,7 +572,7 @@ public class PlayerControl : MonoBehaviour {
 				if (heldObject != null && clickAble <= 0f) {
 					if (heldObject.tag == "Knife" && spreadObject != null) {
 						if (spreadTarget.childCount == 0) {
-							GameObject newSpread = Instantiate (spreadObject, spreadTarget);
+							Instantiate (spreadObject, spreadTarget);
 							if (spreadTarget != heldObject.transform)
 								Destroy (heldObject.transform.GetChild (0).gameObject);
 						}
