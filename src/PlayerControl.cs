@@ -448,7 +448,7 @@ public class PlayerControl : MonoBehaviour {
 				} else if (hitTag == "Toaster" && heldObject != null && !toasting) {
 					emptyToastSlot = false;
 					toasterPosition = hit.transform.root.position;
-					if (!toasting && heldObject.tag == "Toastable") {
+					if (heldObject.tag == "Toastable") {
 					
 						hitColliders = Physics.OverlapSphere(toasterPosition + new Vector3 (0.4f, 0f, 0.03f), 0.1f);
 						if (hitColliders.Length == 0) {
